@@ -27,6 +27,7 @@ public class CalibrationMenuListener : MonoBehaviour {
 			GameObject GameObject = GameObject.FindGameObjectWithTag("Player");
 			PlayerController playercon = GameObject.GetComponent<PlayerController>();
 			playercon.accelerometerRefrenceVal = Input.acceleration.x;
+			StartCoroutine(CountDown(1.0f));
 		}
 
 	}

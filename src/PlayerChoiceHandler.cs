@@ -29,6 +29,9 @@ public class PlayerChoiceHandler : MonoBehaviour
     { 
         doorsController = FindObjectOfType<SelectionMenuDoorsController>();
         NumberofPlayers = GameObject.Find("MenuPlayers").transform.childCount;
+        players = new GameObject[NumberofPlayers];
+        for (int i = 0; i < NumberofPlayers; i++)
+            players[i] = GameObject.Find("MenuPlayers").transform.GetChild(i).gameObject;
         GetHorseViewPoints();
         MainCamera = Camera.main.transform;
         InvokeRepeating("playNeighSound",2.0f,8.0f);

@@ -73,7 +73,11 @@ public class Refrences : MonoBehaviour
         if (Variables.currentModeType == Variables.ModeType.FREEMODE)
             Variables.currentMissionCount = 0;
         else
+        {
             Variables.currentMissionCount = Constants.totalFoodPerLevel[UserPrefs.currentEpisode - 1,UserPrefs.currentLevel];
+            setMissionType();
+        }
+        Variables.isLevelComplete = false;
         // Path arrays are filled in Awake so they are ready before any Start method reads them.
         GettingPathParents();
     }
@@ -234,6 +238,11 @@ public class Refrences : MonoBehaviour
         this.smoothFollow.enabled = false;
         Invoke("FireBreathEffectOnLevelComplete", 2f);
         Invoke("LevelCompleteMenu", 3f);
+    }
+
+    void FireBreathEffectOnLevelComplete()
+    {
+        Player.GetComponent<PlayerAttackController>().throwFireBreath();
     }
 
     void LevelCompleteMenu()
