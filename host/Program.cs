@@ -58,8 +58,10 @@ public static class Program
 		if (c == "wait" && n == 2) EngineHost.RunSeconds(F(a[1]));
 		else if (c == "click" && n >= 3)
 		{
-			bool noArg = Find(Obj(a, 1), false) != null || n == 3;
-			Click(Need(Obj(a, noArg ? 1 : 2), false), a[n - (noArg ? 1 : 2)], noArg ? null : a[n - 1]);
+			// The trailing words that are not part of OBJECT's name are the arguments.
+			int args = 0;
+			while (args < n - 3 && Find(Obj(a, args + 1), false) == null) args++;
+			Click(Need(Obj(a, args + 1), false), a[n - args - 1], a.Skip(n - args).ToArray());
 		}
 		else if (c == "touch" && n == 3) EngineHost.Touch(F(a[1]), F(a[2]));
 		else if (c == "release" && n == 1) EngineHost.Release();
@@ -115,7 +117,7 @@ public static class Program
 	}
 
 	// ---- click
-	static void Click(GameObject g, string spec, string arg)
+	static void Click(GameObject g, string spec, string[] argWords)
 	{
 		int dot = spec.LastIndexOf('.');
 		string type = dot < 0 ? null : spec.Substring(0, dot), method = spec.Substring(dot + 1);
@@ -124,15 +126,15 @@ public static class Program
 			foreach (var m in Members(o.GetType(), method).OfType<MethodInfo>())
 			{
 				var ps = m.GetParameters();
-				if (ps.Length == 0 && arg != null || ps.Skip(arg == null ? 0 : 1).Any(p => !p.IsOptional)) continue;
+				if (ps.Length < argWords.Length || ps.Skip(argWords.Length).Any(p => !p.IsOptional)) continue;
 				object[] args = ps.Select(p => p.DefaultValue).ToArray();
-				if (arg != null && !TryArg(arg, ps[0].ParameterType, out args[0])) continue;
+				if (Enumerable.Range(0, argWords.Length).Any(i => !TryArg(argWords[i], ps[i].ParameterType, out args[i]))) continue;
 				object r = m.Invoke(m.IsStatic ? null : o, args);
 				if (r is IEnumerator e && o is MonoBehaviour mb) mb.StartCoroutine(e);
 				else if (m.ReturnType != typeof(void)) Console.WriteLine(Fmt(r, false));
 				return;
 			}
-		throw new Exception("no method " + spec + (arg == null ? "" : "(" + arg + ")") + " on " + g.name);
+		throw new Exception("no method " + spec + "(" + string.Join(", ", argWords) + ") on " + g.name);
 	}
 
 	static bool TryArg(string s, Type t, out object v)

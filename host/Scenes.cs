@@ -235,6 +235,8 @@ public static class Scenes
 		ev.SpeedUpPopUp = Off(O("SpeedUpPopUp", hud));
 		ev.SpeedDown = Off(O("SpeedDown", hud));
 		ev.StaminaSpeed = Off(O("StaminaSpeed", hud));
+		var throttle = A<Scrollbar>(O("FlyBar", hud));
+		A<PlayerControlHandler>(throttle.gameObject).FlyBar = throttle;
 		var countText = Txt("TargetCount", hud);
 		var reminder = Txt("TargetReminder", hud);
 		var blood = Img("PlayerBlood", hud);
@@ -321,6 +323,20 @@ public static class Scenes
 		A<SnowPositionController>(O("Snow", null, null, V(0, 10, 7)));
 		var cal = O("CalibrationMenu");
 		A<CalibrationMenuListener>(cal).calibrationText = Txt("lbl_Calibration", cal);
+		// A breakable piece and two characters, driven through their public calls.
+		var piece = O("ShatterPiece", null, null, V(30, 0, 30));
+		A<Rigidbody>(piece).isKinematic = true;
+		Box(piece, false, V(1, 1, 1));
+		A<ConstantForce>(piece);
+		A<ShatterScatterScript>(piece);
+		A<RigidBodyFPSDrop>(piece);
+		A<MissingScript>(piece);
+		A<AutoGenratingLevels>(piece).Objects = targets;
+		foreach (var npc in new[] { A<NPCAlly>(O("NPCAlly", null, null, V(-30, 0, 30))), (NPC)A<NPCQuest>(O("NPCQuest", null, null, V(-30, 0, 40))) })
+		{
+			A<Rigidbody>(npc.gameObject).isKinematic = true;
+			A<Animator>(npc.gameObject);
+		}
 		if (race) Race(m, cam);
 	}
 
@@ -442,6 +458,9 @@ public static class Scenes
 		swipe.SwipeAllowedVariance = 200;
 		A<PlayerJumpSetter>(g).jumpAnimators = Arts<RuntimeAnimatorController>("JumpAnimator", 4);
 		A<PlayerEffectsController>(g);
+		// The older joystick mover, driven through its public calls; its controller stays out of the physics.
+		A<global::Player>(g);
+		A<CharacterController>(g).enabled = false;
 		var attack = A<PlayerAttackController>(g);
 		attack.fireBallAfterEffect = P("FireBallEffect");
 		attack.fireBreath = P("FireBreath");
