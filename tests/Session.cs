@@ -18,7 +18,7 @@ static class Session
 		UserPrefs.unlockLevelsArrays[0] = 1;
 		UserPrefs.playerUnlockArray = new[] { true, false, false, false };
 		UserPrefs.LevelsStars = new int[18];
-		UserPrefs.playerID = 0;
+		UserPrefs.playerID = UserPrefs.totalCoins = 0;
 		UserPrefs.currentLevel = 0;
 		UserPrefs.isSound = UserPrefs.isMusic = true;
 		UserPrefs.isIgnoreAds = false;
