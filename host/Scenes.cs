@@ -350,7 +350,7 @@ public static class Scenes
 		lp.cameraMovementSpeed = Enumerable.Repeat(15f, 18).ToArray();
 		var canvas = O("RaceCanvas");
 		lp.BlackImage = Img("RaceBlackImage", canvas);
-		lp.ButtonSkip = Btn<Button>("btn_SkipRace", canvas);
+		lp.ButtonSkip = Btn<Image>("btn_SkipRace", canvas).GetComponent<Button>();
 		lp.CountDownText = Txt("CountDownText", canvas);
 		A<Animator>(lp.CountDownText.gameObject);
 		lp.AIPlayerDots = Enumerable.Range(1, 2).Select(i => Img("AIDot" + i, canvas)).ToArray();
