@@ -17,7 +17,7 @@ public class GameplayTests
 		Session.Start();
 		UserPrefs.unlockLevelsArrays[0] = unlocked;
 		Session.Do("click MainMenu onPlayBtnClick", "wait 0.1", "click ModeSelection CareerModeButton", "wait 0.1",
-			"click PlayerSelectionMenu onBtnClick btn_Play", "wait 1.1", "click PreviewCanvas SkipButton", "wait 1");
+			"click PlayerSelectionMenu onBtnClick btn_Play", "wait 2.6", "click PreviewCanvas SkipButton", "wait 1");
 	}
 
 	static void StartFreeMode()
@@ -25,7 +25,7 @@ public class GameplayTests
 		Session.Start();
 		Variables.freeModeEnabled = true;
 		Session.Do("click MainMenu onPlayBtnClick", "wait 0.1", "click ModeSelection onFreeModeBtnClick", "wait 0.1",
-			"click PlayerSelectionMenu onBtnClick btn_Play", "wait 1.1", "click PreviewCanvas SkipButton", "wait 1");
+			"click PlayerSelectionMenu onBtnClick btn_Play", "wait 2.6", "click PreviewCanvas SkipButton", "wait 1");
 	}
 
 	internal static string Move(string name, Vector3 p) =>
@@ -178,6 +178,31 @@ public class GameplayTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Variables.isPaused);
 		Assert.Null(Session.Find("LevelExit"));
+		Session.NoErrors();
+	}
+
+	[Fact]
+	public void PanelButtonsCloseRestartOrLeaveTheLevel()
+	{
+		StartLevel(1);
+		Session.Do("click Hud OnPauseClick", "wait 0.1", "click btnCancel BtnOnClose", "wait 0.1");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Variables.isPaused);
+		Assert.Null(Session.Find("LevelExit"));
+
+		GameObject player = Session.Find("Player(Clone)");
+		Session.Do("click Hud OnPauseClick", "wait 0.1", "click btn_Restart BtnOnClick", "wait 0.1");
+		Assert.True(player == null);
+		Assert.NotNull(Session.Find("Player(Clone)"));
+		Assert.Equal(1f, Time.timeScale);
+
+		Session.Do("click Hud reduceHealth 1", "wait 0.3", "click LevelFail/btn_Retry onRetryBtnClick", "wait 1.1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(1f, Session.Get<EventHandler>("Hud").playerHealthBar.fillAmount);
+
+		Session.Do("click Hud OnPauseClick", "wait 0.1", "click btn_Next onNextBtnClick", "wait 0.1");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.NotNull(Session.Find("MainMenu"));
 		Session.NoErrors();
 	}
 
