@@ -88,9 +88,7 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) => values[name] = value;
 		public float GetFloat(string name) => values.TryGetValue(name, out var v) ? v : 0;
 		public void SetInteger(string name, int value) => values[name] = value;
-		public int GetInteger(string name) => (int)GetFloat(name);
 		public void SetTrigger(string name) => values[name] = 1;
-		public void ResetTrigger(string name) => values[name] = 0;
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
 		public int GetLayerIndex(string layerName) => layerName == "Base Layer" ? 0 : -1;
 		public static int StringToHash(string name) => (int)EngineHost.Crc(Encoding.UTF8.GetBytes(name));
@@ -119,7 +117,6 @@ namespace UnityEngine
 	{
 		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-		public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 	}
 
 	public class RuntimeAnimatorController : Object
@@ -221,7 +218,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool isPlaying, mute, loop;
-		public float volume = 1;
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1) => isPlaying = true;

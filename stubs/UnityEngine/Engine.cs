@@ -130,9 +130,6 @@ namespace UnityEngine
 			}
 			RunStarts();
 			Broadcast("Update");
-			foreach (var a in comps.OfType<Animator>().ToArray())
-				if (a.enabled && a.gameObject.activeInHierarchy)
-					foreach (var b in a.Behaviours(a.state)) Try(() => b.OnStateUpdate(a, new AnimatorStateInfo(a.state), 0), b, "OnStateUpdate");
 			RunInvokes();
 			Resume(c => c.kind == Wait.Frame && frame > c.frame || c.kind == Wait.Seconds && frame > c.frame && time + 1e-5 >= c.at);
 			RunFades();
@@ -305,7 +302,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject s, Transform parent, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(s.name) { tag = s.tag, layer = s.layer, active = s.active };
+			var g = new GameObject(s.name) { tag = s.tag, active = s.active };
 			if (s.transform is RectTransform) ToRect(g);
 			var t = g.transform;
 			t.lp = s.transform.lp;

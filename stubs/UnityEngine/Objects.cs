@@ -34,7 +34,6 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		public string tag = "Untagged";
-		public int layer;
 		internal bool active = true, prefab;
 		internal List<Component> comps = new List<Component>();
 
@@ -156,7 +155,6 @@ namespace UnityEngine
 		public Vector3 localScale { get => ls; set => ls = value; }
 		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 		public Transform parent { get => par; set => SetParent(value); }
-		public Transform root => par is null ? this : par.root;
 		public int childCount => kids.Count;
 		public Transform GetChild(int index) => kids[index];
 		public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
