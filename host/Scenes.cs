@@ -392,6 +392,7 @@ public static class Scenes
 		{
 			A<Soldier>(g);
 			A<PlayerDetectorSoldier>(g);
+			Sphere(g, true, 6);
 		}
 		return g;
 	}
@@ -422,7 +423,7 @@ public static class Scenes
 	static GameObject FreeModeData()
 	{
 		var g = O("FreeModeData");
-		for (int k = 0; k < TargetNames.Length; k++) Target(k, g, V(4 * k - 14, 0, 20));
+		for (int k = 0; k < TargetNames.Length; k++) Target(k, g, V(8 * k - 28, 0, 20));
 		return g;
 	}
 

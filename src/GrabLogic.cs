@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's bite: after the attack button, the first living enemy in this trigger takes one
-/// hit.
+/// The player's bite: after the attack button, the first living enemy whose body (not a trigger,
+/// such as a hunter's range) is in this trigger takes one hit.
 /// </summary>
 public class GrabLogic : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class GrabLogic : MonoBehaviour
 
 	void OnTriggerStay(Collider other)
 	{
-		if (!AttackAccomplished)
+		if (!AttackAccomplished || other.isTrigger)
 			return;
 		EnemyHealthController enemy = other.GetComponent<EnemyHealthController>();
 		if (enemy && !enemy.Death())

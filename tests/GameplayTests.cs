@@ -128,15 +128,22 @@ public class GameplayTests
 		Session.NoErrors();
 	}
 
+	/// <summary>
+	/// Puts the player a few units in front of the first hunter, inside its range.
+	/// </summary>
+	static string BesideHunter() => Move("Player(Clone)", Session.Find("Hunter").transform.position - new Vector3(0, 0, 4));
+
 	[Fact]
-	public void HurtLowersTheBarDeathFailsACareerLevelAndEndsFreeModeWithHomeOnly()
+	public void HuntersShotsLowerTheBarDeathFailsACareerLevelAndEndsFreeModeWithHomeOnly()
 	{
-		StartLevel(1);
-		Session.Do("click Hud reduceHealth 0.5");
-		Assert.Equal(0.5f, Hud.playerHealthBar.fillAmount);
+		StartLevel(8);
+		Session.Do(BesideHunter(), "wait 0.1");
+		Assert.Equal(0.9f, Hud.playerHealthBar.fillAmount, 4);
+		Session.Do("wait 1");
+		Assert.Equal(0.8f, Hud.playerHealthBar.fillAmount, 4);
 		Assert.Null(Session.Find("LevelFail"));
 
-		Session.Do("click Hud reduceHealth 0.6", "wait 0.3");
+		Session.Do("wait 9");
 		var fail = Session.Find("LevelFail");
 		Assert.NotNull(fail.transform.Find("btn_Retry"));
 		Assert.NotNull(fail.transform.Find("btn_Home"));
@@ -145,7 +152,7 @@ public class GameplayTests
 		Assert.Null(Session.Find("LevelComplete"));
 
 		StartFreeMode();
-		Session.Do("click Hud reduceHealth 1", "wait 0.3");
+		Session.Do(BesideHunter(), "wait 10");
 		var panel = Session.Get<LevelCompleteListener>("LevelComplete");
 		Assert.False(panel.btnNext.interactable || panel.btnNext.GetComponent<Image>().enabled);
 		Assert.False(panel.btn_retry.interactable || panel.btn_retry.GetComponent<Image>().enabled);
@@ -306,6 +313,34 @@ public class GameplayTests
 		Assert.Equal(18, UserPrefs.unlockLevelsArrays[0]);
 		Assert.False(panel.btnNext.interactable || panel.btnNext.GetComponent<Image>().enabled);
 		Assert.True(panel.btn_retry.interactable && panel.btn_Home.interactable);
+	}
+
+	[Fact]
+	public void AHuntersRangeTakesNoBiteAndItHoldsFireWhilePausedOnceDeadAndAfterTheLevel()
+	{
+		StartLevel(1);
+		Session.Do("spawn Targets/Hunter", "spawn Targets/Hunter");
+		var hunters = Tagged("Soldier");
+		hunters[0].transform.position = new Vector3(30, 0, 0);
+		hunters[1].transform.position = new Vector3(-30, 0, 0);
+		Session.Do("move Player(Clone) 30 0 -4", "wait 0.1", "click Hud onAttackBtnPress", "wait 0.1");
+		Assert.Equal(100f, Health(hunters[0]));
+		Session.Do("click Hud OnPauseClick", "wait 2");
+		Assert.Equal(0.9f, Hud.playerHealthBar.fillAmount, 4);
+		Session.Do("click btn_Resume BtnOnClick", "wait 1");
+		Assert.Equal(0.8f, Hud.playerHealthBar.fillAmount, 4);
+
+		Bite(hunters[0]);
+		float health = Hud.playerHealthBar.fillAmount;
+		Session.Do("wait 2");
+		Assert.Equal(health, Hud.playerHealthBar.fillAmount);
+
+		Session.Do("move Player(Clone) -30 0 -4", "wait 0.1");
+		Assert.Equal(health - 0.1f, Hud.playerHealthBar.fillAmount, 4);
+		Bite(Tagged("Human").Single());
+		Session.Do("move Player(Clone) -30 0 -4", "wait 2");
+		Assert.Equal(health - 0.1f, Hud.playerHealthBar.fillAmount, 4);
+		Session.NoErrors();
 	}
 
 	[Fact]
