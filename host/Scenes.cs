@@ -251,7 +251,7 @@ public static class Scenes
 		A<Animator>(descPanel);
 		var desc = Txt("DescriptionText", descPanel);
 		var joy = O("Joystick", null, "Joystick");
-		A<EasyMobileJoystick>(joy);
+		A<EasyMobileJoystick>(joy).enableJoyStick = race;
 
 		// Manager
 		var m = O("Manager", null, "Manager");
@@ -281,6 +281,7 @@ public static class Scenes
 		r.PlayerBlood = blood;
 		r.handler = ev;
 		var pv = A<PreviewingLevels>(m);
+		pv.enabled = !race; // the race has its own preview, LevelsPreview, and its joystick is on from the start
 		pv.SkipButton = skip;
 		pv.blackImage = black;
 		pv.frame = frame.gameObject;

@@ -31,7 +31,7 @@ public class FinsihLine : MonoBehaviour
             // The player's own arrival is counted before the win or loss is decided.
             PositionCount++;
             LevelCompletionLogic();
-            RefObj.Player.GetComponent<PlayerController>().LevelComplete = true;
+            RefObj.LevelComplete = true;
             DisableAIMapDots();
 
         }

@@ -16,7 +16,7 @@ public class WorldTests
 	// ---- the jobs
 
 	[Fact]
-	public void RaceFliesThroughSkipsCountsDownOpensTheStableAndAFirstFinishWins()
+	public void RaceFliesThroughSkipsCountsDownOpensTheStableAndTheJoystickRunsToAFirstFinish()
 	{
 		Scene("RaceScene", "wait 0.6");
 		float z = Session.Find("Main Camera").transform.position.z;
@@ -39,10 +39,14 @@ public class WorldTests
 		Session.Do("wait 1");
 		Assert.Equal(90f, Session.Find("StableDoor1").transform.eulerAngles.y, 0);
 
-		Session.Do("move Player(Clone) 0 0 80", "wait 0.1");
+		Session.Do("touch 50 300", "wait 0.1", "touch 50 400", "wait 13");
 		Assert.NotNull(Session.Find("LevelComplete"));
 		Assert.Null(Session.Find("LevelFail"));
 		Assert.False(Session.Get<Image>("AIDot1").enabled);
+		Vector3 finish = player.transform.position;
+		Assert.InRange(finish.z, 78f, 80f);
+		Session.Do("wait 1");
+		Assert.Equal(finish, player.transform.position);
 		Session.NoErrors();
 	}
 
