@@ -20,6 +20,8 @@ public static class Scenes
 		EngineHost.AddScene("MenuScene", Menu);
 		EngineHost.AddScene("FuriousLionAttack", () => Game(false));
 		EngineHost.AddScene("RaceScene", () => Game(true));
+		// The selection menu's skill bars are lit after its buttons have reset them.
+		EngineHost.SetExecutionOrder(typeof(PlayerChoiceHandler), 100);
 		targets = TargetNames.Select((n, k) => Prefab("Targets/" + n, () => Target(k, null, Vector3.zero))).ToArray();
 		levels = Enumerable.Range(0, 18).Select(i => Prefab("Levels/Level" + (i + 1), () => Level(i))).ToArray();
 		freeData = Prefab("Levels/FreeMode", FreeModeData);

@@ -81,6 +81,9 @@ public class MenuTests
 	{
 		Session.Start();
 		ToPlayerSelection();
+		Assert.Equal("enable", Session.Get<Image>("WolfAttackbar_4").sprite.name);
+		Assert.Equal("disable", Session.Get<Image>("WolfAttackbar_5").sprite.name);
+		Assert.Equal("enable", Session.Get<Image>("WolfHealthbar_5").sprite.name);
 		Session.Do("click PlayerSelectionMenu IncrementIndex", "wait 3");
 		Assert.Equal(1, UserPrefs.playerID);
 		Assert.True(Vector3.Distance(Session.Find("Main Camera").transform.position, Session.Find("ViewPoint3").transform.position) < 0.01f);

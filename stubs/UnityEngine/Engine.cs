@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static List<Component> comps = new List<Component>();
 		internal static List<(string name, Action build)> scenes = new List<(string, Action)>();
 		internal static Dictionary<string, GameObject> resources = new Dictionary<string, GameObject>();
+		internal static Dictionary<Type, int> order = new Dictionary<Type, int>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Coroutine> routines = new List<Coroutine>();
 		internal static List<(Object obj, double due)> doomed = new List<(Object, double)>();
@@ -44,6 +45,9 @@ namespace UnityEngine
 		}
 
 		public static void AddResource(string path, GameObject prefab) => resources[path] = prefab;
+
+		// The project's script execution order: a type's Start runs after those of lower order (default 0).
+		public static void SetExecutionOrder(Type type, int value) => order[type] = value;
 
 		public static void AttachState(Animator animator, string state, StateMachineBehaviour behaviour) =>
 			animator.attached.Add(new KeyValuePair<string, StateMachineBehaviour>(state, behaviour));
@@ -74,7 +78,7 @@ namespace UnityEngine
 				g.destroyed = true;
 				foreach (var c in g.comps) c.destroyed = true;
 			}
-			objects.Clear(); prefabs.Clear(); comps.Clear(); scenes.Clear(); resources.Clear(); invokes.Clear(); routines.Clear();
+			objects.Clear(); prefabs.Clear(); comps.Clear(); scenes.Clear(); resources.Clear(); order.Clear(); invokes.Clear(); routines.Clear();
 			doomed.Clear(); fades.Clear(); contacts.Clear(); ignored.Clear(); draws.Clear(); Log.Clear();
 			keysDown.Clear(); keysPressed.Clear(); touchEvents.Clear();
 			touches = new UnityEngine.Touch[0];
@@ -228,7 +232,7 @@ namespace UnityEngine
 			for (bool again = true; again;)
 			{
 				again = false;
-				foreach (var c in comps.ToArray())
+				foreach (var c in comps.OrderBy(c => order.TryGetValue(c.GetType(), out int o) ? o : 0).ToArray())
 					if (c is MonoBehaviour m && m.awoken && !m.started && Live(m))
 					{
 						m.started = again = true;
