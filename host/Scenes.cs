@@ -217,7 +217,7 @@ public static class Scenes
 		var hudGroup = A<CanvasGroup>(hud);
 		var ev = A<EventHandler>(hud);
 		ev.enemyImages = Arts<Sprite>("enemyHuman", "enemyWolf", "enemyBear", "enemyRabbit", "enemyStag", "enemySoldier", "enemyFox");
-		var loading = O("LoadingImage", hud);
+		var loading = O("LoadingImage");
 		Img("LoadingBackground", loading);
 		A<TipLoader>(loading).lbl_Tip = Txt("lbl_Tip", loading);
 		ev.LoadingImage = loading;
@@ -241,7 +241,7 @@ public static class Scenes
 		A<PlayerControlHandler>(throttle.gameObject).FlyBar = throttle;
 		var countText = Txt("TargetCount", hud);
 		var reminder = Txt("TargetReminder", hud);
-		var blood = Img("PlayerBlood", hud);
+		var blood = Img("PlayerBlood", null);
 
 		// preview canvas and joystick
 		var pc = O("PreviewCanvas");

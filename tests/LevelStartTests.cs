@@ -33,6 +33,7 @@ public class LevelStartTests
 		GameObject human = EngineHost.SceneObjects().Single(g => g.CompareTag("Human"));
 		Vector3 start = human.transform.position;
 		Assert.False(string.IsNullOrEmpty(Session.Get<Text>("lbl_Tip").text));
+		Assert.Equal(1f, Session.Get<Text>("lbl_Tip").color.a);
 
 		Session.Do("wait 3");
 		Assert.NotEqual(start, human.transform.position);
@@ -44,6 +45,8 @@ public class LevelStartTests
 		Assert.True(Session.Get<EasyMobileJoystick>("Joystick").enableJoyStick);
 		Assert.True(Session.Find("JoystickPopup").activeSelf);
 		Assert.True(Session.Get<SmoothFollow>("Main Camera").enabled);
+		Assert.Null(Session.Find("LoadingImage"));
+		Assert.Equal(0f, Session.Get<Image>("PlayerBlood").color.a);
 		Session.Do("move Player(Clone) 0 0 11", "wait 0.1");
 		Assert.True(Session.Find("AttackPopup").activeSelf);
 		Session.NoErrors();
