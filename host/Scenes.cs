@@ -103,7 +103,12 @@ public static class Scenes
 	static T[] Arts<T>(string n, int count) where T : UnityEngine.Object => Enumerable.Range(1, count).Select(i => Art<T>(n + i)).ToArray();
 
 	// ---- shared scene objects
-	static void Sound() => A<SoundManager>(O("SoundManager")).clips = Arts<AudioClip>(Enum.GetNames(typeof(GameManager.SoundState)));
+	static void Sound()
+	{
+		var s = A<SoundManager>(O("SoundManager"));
+		s.clips = Arts<AudioClip>(Enum.GetNames(typeof(GameManager.SoundState)));
+		s.runClip = Art<AudioClip>("Run");
+	}
 
 	static GameObject Referrer()
 	{

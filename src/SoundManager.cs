@@ -7,6 +7,7 @@ using UnityEngine;
 public class SoundManager : SingeltonBase<SoundManager>
 {
 	public AudioClip[] clips;
+	public AudioClip runClip;
 	AudioSource music;
 	AudioSource effects;
 	AudioSource run;
@@ -18,6 +19,7 @@ public class SoundManager : SingeltonBase<SoundManager>
 		effects = gameObject.AddComponent<AudioSource>();
 		run = gameObject.AddComponent<AudioSource>();
 		run.loop = true;
+		run.clip = runClip;
 	}
 
 	AudioClip GetClip(GameManager.SoundState state)

@@ -110,6 +110,8 @@ public class LevelStartTests
 		Session.Start();
 		Play();
 		Session.Do("touch 50 300", "wait 0.1", "touch 50 400", "wait 1");
+		AudioSource run = Session.Find("SoundManager").GetComponents<AudioSource>().Single(a => a.clip != null && a.clip.name == "Run");
+		Assert.True(run.isPlaying);
 		Assert.Equal(new Vector2(0, 1), Session.Get<EasyMobileJoystick>("Joystick").position);
 		Assert.True(Player.transform.position.z > 6f);
 		Assert.True(Session.Get<ParticleSystem>("RunningEffect").enableEmission);
@@ -120,6 +122,7 @@ public class LevelStartTests
 		Assert.True(Player.transform.eulerAngles.y > 10f);
 		Session.Do("release", "wait 0.1", "click Player(Clone) Animator.Play AfterRun");
 		Assert.Equal(Vector2.zero, Session.Get<EasyMobileJoystick>("Joystick").position);
+		Assert.False(run.isPlaying);
 		Vector3 released = Player.transform.position;
 		Session.Do("wait 1");
 		Vector3 coasted = Player.transform.position;
