@@ -58,6 +58,7 @@ public class SelectionMenuButtonHandler : MonoBehaviour
 			if (UserPrefs.playerUnlockArray[UserPrefs.playerID] == false)
 			{
 				UserPrefs.playerID = 0;
+				Constants.HorseIndex = 3 - UserPrefs.playerID;
 			}
 
 			if (GameObject.FindGameObjectWithTag("LevelThankyou"))

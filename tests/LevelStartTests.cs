@@ -211,6 +211,16 @@ public class LevelStartTests
 		Play(skipPreview: false);
 		UserPrefs.Item4Jump = 5;
 		Assert.Equal("JumpAnimator1", Player.GetComponent<Animator>().runtimeAnimatorController.name);
+
+		// A locked player picked falls back to the first player, its index and its stats.
+		Session.Start();
+		UserPrefs.Item3Jump = 10;
+		Session.Do("click MainMenu onPlayBtnClick", "wait 0.1", "click ModeSelection CareerModeButton", "wait 0.1",
+			"click PlayerSelectionMenu IncrementIndex", "click PlayerSelectionMenu onBtnClick btn_Play", "wait 1.1");
+		UserPrefs.Item3Jump = 5;
+		Assert.Equal(3, Constants.HorseIndex);
+		Assert.Equal("JumpAnimator2", Player.GetComponent<Animator>().runtimeAnimatorController.name);
+		Assert.Equal("PlayerMaterial1", Player.GetComponentInChildren<SkinnedMeshRenderer>().material.name);
 	}
 
 	[Fact]
