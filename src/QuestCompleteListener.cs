@@ -87,6 +87,12 @@ public class QuestCompleteListener:MonoBehaviour
 			SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Facebook");
 			ShowFacebook();
 		}
+		else if(name.Equals("btn_Twitter"))
+		{
+			SingeltonBase<GameManager>.Instance.ChangeState(
+				GameManager.SoundState.BUTTONCLICKSOUND);
+			ShowTwitter();
+		}
 	}
 	public void PunchLogo(){
 		Invoke("PunchLogo", 2.5f);

@@ -60,6 +60,10 @@ public class WorldTests
 		Assert.Equal(1f, share.localScale.x, 4);
 		Assert.Equal(0f, Session.Get<CanvasGroup>("btn_Everyplay").alpha);
 
+		UserPrefs.isTwitterAnnouncer = false;
+		Session.Do("click btn_Twitter OnBtnClick");
+		Assert.True(Session.Logged("OpenURL: http://www.twitter.com/ExampleStudio"));
+		Assert.True(UserPrefs.isTwitterAnnouncer);
 		Session.Do("click btn_Facebook OnBtnClick");
 		Assert.True(Session.Logged("OpenURL: http://www.facebook.com/ExampleStudio"));
 		Assert.True(UserPrefs.isFbFan);
