@@ -116,7 +116,8 @@ public class Refrences : MonoBehaviour
         // In free mode the count is already 0 from Awake, so this shows 0 as well.
         ShowTargetsCount();
 
-        // Humans are collected only once, here. Humans spawned later are not in AllHumansAI.
+        // Humans present now are collected here; HumansRunningMode collects them again, so the
+        // humans that the level spawns later are in AllHumansAI too.
         if (GameObject.FindWithTag("Human"))
             GettingHumans();
     }
@@ -134,6 +135,7 @@ public class Refrences : MonoBehaviour
 
     public void HumansRunningMode()
     {
+        GettingHumans();
         for (int i = 0; i < AllHumansAI.Length; i++)
         {
             // Each human's AI gets the player stored under the "Run" key of its working memory.

@@ -234,8 +234,7 @@ public class GameplayTests
 		Session.Do("wait 2");
 		Assert.Equal("", reminder.text);
 
-		// The humans spawn after Refrences.Start collected them, so they are collected again first.
-		Session.Do("click Manager GettingHumans", "click Manager HumansRunningMode");
+		Session.Do("click Manager HumansRunningMode");
 		var player = Session.Find("Player");
 		Assert.NotEmpty(Tagged("Human"));
 		Assert.All(Tagged("Human"), h => Assert.Same(player, h.GetComponent<AIRig>().AI.WorkingMemory.GetItem<GameObject>("Run")));
