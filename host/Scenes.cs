@@ -340,6 +340,11 @@ public static class Scenes
 		A<RigidBodyFPSDrop>(piece);
 		A<MissingScript>(piece);
 		A<AutoGenratingLevels>(piece).Objects = targets;
+		// The older joystick mover (class Player), on an object of its own.
+		var mover = O("PlayerMover", null, null, V(-30, 0, -30));
+		A<global::Player>(mover);
+		A<CharacterController>(mover);
+		A<Animator>(mover);
 		foreach (var npc in new[] { A<NPCAlly>(O("NPCAlly", null, null, V(-30, 0, 30))), (NPC)A<NPCQuest>(O("NPCQuest", null, null, V(-30, 0, 40))) })
 		{
 			A<Rigidbody>(npc.gameObject).isKinematic = true;
@@ -467,9 +472,6 @@ public static class Scenes
 		swipe.SwipeAllowedVariance = 200;
 		A<PlayerJumpSetter>(g).jumpAnimators = Arts<RuntimeAnimatorController>("JumpAnimator", 4);
 		A<PlayerEffectsController>(g);
-		// The older joystick mover, driven through its public calls; its controller stays out of the physics.
-		A<global::Player>(g);
-		A<CharacterController>(g).enabled = false;
 		var attack = A<PlayerAttackController>(g);
 		attack.fireBallAfterEffect = P("FireBallEffect");
 		attack.fireBreath = P("FireBreath");

@@ -143,11 +143,13 @@ public class LevelStartTests
 		Assert.True(Session.Find("JoystickPopup").activeSelf);
 		Assert.Equal(0.5f, Session.Get<Scrollbar>("FlyBar").value);
 
-		Session.Do("click Player(Clone) Player.InitializeComponents", "click Player(Clone) Player.InitializeJoystick",
-			"touch 50 300", "wait 0.1", "touch 50 400", "wait 0.1");
-		Vector3 before = Player.transform.position;
-		Session.Do("click Player(Clone) Player.NavigatePlayer");
-		Assert.Equal(0.2f, Player.transform.position.z - before.z, 3);
+		Session.Do("click PlayerMover Player.InitializeComponents", "click PlayerMover Player.InitializeJoystick",
+			"touch 50 300", "wait 0.1", "touch 100 400", "wait 0.1");
+		Transform mover = Session.Find("PlayerMover").transform;
+		Vector3 before = mover.position;
+		Session.Do("click PlayerMover Player.NavigatePlayer");
+		Assert.Equal(0.2f, mover.position.z - before.z, 3);
+		Assert.Equal(0.65f, mover.eulerAngles.y, 3);
 	}
 
 	[Fact]

@@ -42,7 +42,10 @@ namespace UnityEngine
 
 	public class CharacterController : Collider
 	{
-		public void Move(Vector3 motion) => transform.position += motion;
+		public void Move(Vector3 motion)
+		{
+			if (enabled) transform.position += motion;
+		}
 	}
 
 	public class ConstantForce : Behaviour
