@@ -217,8 +217,8 @@ public class LevelStartTests
 		// A locked player picked falls back to the first player, its index and its stats.
 		Session.Start();
 		UserPrefs.Item3Jump = 10;
-		Session.Do("click MainMenu onPlayBtnClick", "wait 0.1", "click ModeSelection CareerModeButton", "wait 0.1",
-			"click PlayerSelectionMenu IncrementIndex", "click PlayerSelectionMenu onBtnClick btn_Play", "wait 1.1");
+		MenuTests.ToPlayerSelection();
+		Session.Do("click PlayerSelectionMenu IncrementIndex", "click PlayerSelectionMenu onBtnClick btn_Play", "wait 1.1");
 		UserPrefs.Item3Jump = 5;
 		Assert.Equal(3, Constants.HorseIndex);
 		Assert.Equal("JumpAnimator2", Player.GetComponent<Animator>().runtimeAnimatorController.name);

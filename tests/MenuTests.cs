@@ -5,7 +5,7 @@ using Xunit;
 
 public class MenuTests
 {
-	static void ToPlayerSelection()
+	internal static void ToPlayerSelection()
 	{
 		Session.Do("click MainMenu onPlayBtnClick", "wait 0.1", "click ModeSelection CareerModeButton", "wait 0.1");
 	}
