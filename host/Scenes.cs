@@ -289,6 +289,7 @@ public static class Scenes
 		r.handler = ev;
 		var pv = A<PreviewingLevels>(m);
 		pv.enabled = !race; // the race has its own preview, LevelsPreview, and its joystick is on from the start
+		pc.SetActive(!race); // its canvas with it
 		pv.SkipButton = skip;
 		pv.blackImage = black;
 		pv.frame = frame.gameObject;

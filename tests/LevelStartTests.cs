@@ -252,7 +252,7 @@ public class LevelStartTests
 	public void LevelEndSlowsTimeAndMovesTheCameraToThePlayersEndPoint()
 	{
 		Session.Start("RaceScene");
-		Session.Do("wait 1.5", "click Manager LevelsPreview.SkipButton", "click PreviewCanvas SkipButton", "wait 2", "move Player(Clone) 0 0 70", "wait 0.1");
+		Session.Do("wait 1.5", "click Manager LevelsPreview.SkipButton", "wait 2", "move Player(Clone) 0 0 70", "wait 0.1");
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.False(Session.Get<SmoothFollow>("Main Camera").enabled);
 		Session.Do("wait 1");

@@ -23,6 +23,7 @@ public class WorldTests
 		Assert.InRange(z, -29.5f, -20f);
 		var player = Session.Get<PlayerController>("Player");
 		Assert.False(player.enabled);
+		Assert.False(Session.Find("PreviewCanvas").activeSelf);
 
 		Session.Do("click Manager LevelsPreview.SkipButton");
 		Assert.False(Session.Get<Image>("btn_SkipRace").enabled);
