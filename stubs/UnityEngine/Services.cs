@@ -88,10 +88,8 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) => Prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0) => Prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 		public static void SetInt(string key, int value) => Set(key, value);
 		public static void SetFloat(string key, float value) => Set(key, value);
-		public static void SetString(string key, string value) => Set(key, value);
 		public static bool HasKey(string key) => Prefs.ContainsKey(key);
 
 		public static void DeleteAll()
@@ -114,7 +112,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Print(Text(message));
-		public static void LogWarning(object message) => Print("Warning: " + Text(message));
 		public static void LogError(object message) => Print("Error: " + Text(message));
 
 		static string Text(object message) => message is null ? "Null" : Convert.ToString(message, CultureInfo.InvariantCulture);
