@@ -133,6 +133,7 @@ public class LevelExitListener : MonoBehaviour {
 		}
 		
 		Time.timeScale=1f;
+		Variables.isPaused=false;
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,
 		                               GameManager.GameState.MAINMENU);
@@ -159,6 +160,8 @@ public class LevelExitListener : MonoBehaviour {
 			SingeltonBase<SoundManager>.Instance.MuteMusic();
 		}
 		Instantiate(Resources.Load("uGUIMenus/Loading"));
+		Time.timeScale=1f;
+		Variables.isPaused=false;
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 		refObj.setMissionType();
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,
@@ -186,6 +189,7 @@ public class LevelExitListener : MonoBehaviour {
 		// The panel fades out again before the menu scene loads.
 		obj.CrossFade (Text,Images, 1f,0.5f);
 		Time.timeScale=1f;
+		Variables.isPaused=false;
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,
 		                               GameManager.GameState.MAINMENU);

@@ -150,6 +150,9 @@ public class GameplayTests
 		Assert.True(Hud.fullBloodScreen.activeSelf);
 		Assert.True(Variables.isLevelComplete);
 		Assert.Null(Session.Find("LevelComplete"));
+		Session.Do("click LevelFail/btn_Home onHomeBtnClick", "wait 0.1");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.False(Variables.isPaused);
 
 		StartFreeMode();
 		Session.Do(BesideHunter(), "wait 10");
@@ -206,10 +209,18 @@ public class GameplayTests
 		Session.Do("click Hud reduceHealth 1", "wait 0.3", "click LevelFail/btn_Retry onRetryBtnClick", "wait 1.1");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(1f, Session.Get<EventHandler>("Hud").playerHealthBar.fillAmount);
+		Assert.False(Variables.isPaused);
+
+		// Retry from the pause panel restores time at once, as the panel's other ways out do.
+		Session.Do("click Hud OnPauseClick", "wait 0.1", "click btn_Restart onRetryBtnClick");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Variables.isPaused);
+		Session.Do("wait 1.1");
 
 		Session.Do("click Hud OnPauseClick", "wait 0.1", "click btn_Next onNextBtnClick", "wait 0.1");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.NotNull(Session.Find("MainMenu"));
+		Assert.False(Variables.isPaused);
 		Session.NoErrors();
 	}
 
