@@ -64,7 +64,7 @@ public class DetectEnemy : MonoBehaviour {
 			PatnerAi.AI.WorkingMemory.SetItem ("TargetPoint", GameObject.Find ("PointC").gameObject);
 		}
 
-		Collider[] hitColliders = Physics.OverlapSphere (this.transform.localPosition, PlayerDetectionDistance);
+		Collider[] hitColliders = Physics.OverlapSphere (this.transform.position, PlayerDetectionDistance);
 		foreach (Collider col in hitColliders)
 		{
 			if(col.gameObject.tag=="Player")
@@ -112,7 +112,7 @@ public class DetectEnemy : MonoBehaviour {
 		//GET ENEMY
 		if(!getEnemy)
 		{
-			Collider[] hitColliders = Physics.OverlapSphere (this.transform.localPosition, EnemyDetectionDistance);
+			Collider[] hitColliders = Physics.OverlapSphere (this.transform.position, EnemyDetectionDistance);
 			foreach (Collider col in hitColliders)
 			{
 				if(col.gameObject.CompareTag("Human") || col.gameObject.CompareTag("Soldier") ||col.gameObject.CompareTag("Bear") || col.gameObject.CompareTag("Wolf")||col.gameObject.CompareTag("Rabbit") || col.gameObject.CompareTag("Fox") ||col.gameObject.CompareTag("Stag"))
@@ -138,7 +138,7 @@ public class DetectEnemy : MonoBehaviour {
 		if(getEnemy)
 		{
 
-			Collider[] hitColliders = Physics.OverlapSphere (this.transform.localPosition, PlayerDetectionDistance);
+			Collider[] hitColliders = Physics.OverlapSphere (this.transform.position, PlayerDetectionDistance);
 			foreach (Collider col in hitColliders)
 			{
 				if(col.gameObject.tag=="Player")
@@ -155,7 +155,8 @@ public class DetectEnemy : MonoBehaviour {
 			}
 
 
-			if(Vector3.Distance(this.gameObject.transform.position,tempPlayer.gameObject.transform.position)< PlayerRangeDistance && PatnerAi.AI.WorkingMemory.GetItem <GameObject> ("Attack")!=null)
+			// A player never seen within PlayerDetectionDistance counts as out of range.
+			if(tempPlayer && Vector3.Distance(this.gameObject.transform.position,tempPlayer.gameObject.transform.position)< PlayerRangeDistance && PatnerAi.AI.WorkingMemory.GetItem <GameObject> ("Attack")!=null)
 			{			
 				// Bites only within 2 units of the target; farther away it keeps chasing without
 				// biting.

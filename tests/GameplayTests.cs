@@ -95,6 +95,9 @@ public class GameplayTests
 		Assert.Equal(100f, Health(hunter));
 		Session.Do("wait 1");
 		Assert.Equal(75f, Health(hunter));
+
+		// A companion that never had the player within its detection distance leaves its prey alone.
+		Session.Do("move Player(Clone) 0 0 -100", "wait 0.1", "spawn Player/Lioness", "move Hunter(Clone) 0 0 3", "wait 0.1");
 		Session.NoErrors();
 	}
 
