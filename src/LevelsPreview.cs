@@ -176,10 +176,12 @@ public class LevelsPreview : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The button is also disabled when the fly-through ends, so SwitchToPlay runs only once.
+	/// The button is also disabled when the fly-through ends, so SwitchToPlay runs only once. A skip
+	/// before the fly-through has begun cancels its delayed start.
 	/// </summary>
 	public void SkipButton()
 	{
+		CancelInvoke ("PlayPreviewFunction");
 		PlayPreview = false;
 		ButtonSkip.interactable = false;
 		ButtonSkip.GetComponent<Image>().enabled = false;

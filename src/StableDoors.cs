@@ -29,9 +29,9 @@ public class StableDoors : MonoBehaviour
     {
         if (openDoor)
         {
-            // A yaw of up to 50 opens the door to +Angle, and a yaw from 100 to 200 opens it to
-            // -Angle. Other yaw values leave the door closed.
-            if (PlayerYAngle >= -50.0f && PlayerYAngle <= 50.0f)                   //forward player direction
+            // A yaw within 50 of 0 (read as 0 to 50 or 310 to 360) opens the door to +Angle, and a
+            // yaw from 100 to 200 opens it to -Angle. Other yaw values leave the door closed.
+            if (PlayerYAngle <= 50.0f || PlayerYAngle >= 310.0f)                   //forward player direction
                 transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0.0f, Angle, 0.0f), Time.deltaTime * 6.0f);
             else if (PlayerYAngle >= 100.0f && PlayerYAngle <= 200.0f)             //played travel in opposite direction
                 transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0.0f, -Angle, 0.0f), Time.deltaTime * 6.0f);

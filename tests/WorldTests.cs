@@ -48,6 +48,15 @@ public class WorldTests
 		Assert.InRange(finish.z, 78f, 80f);
 		Session.Do("wait 1");
 		Assert.Equal(finish, player.transform.position);
+
+		// A skip before the fly-through starts keeps it from starting; a player facing a little
+		// left of forward opens the stable doors too.
+		Scene("RaceScene");
+		Session.Find("Player(Clone)").transform.rotation = Quaternion.Euler(0, 340, 0);
+		Session.Do("click Manager LevelsPreview.SkipButton", "wait 0.9");
+		Assert.Equal(new Vector3(0, 12, -30), Session.Find("Main Camera").transform.position);
+		Session.Do("wait 5.7");
+		Assert.Equal(90f, Session.Find("StableDoor1").transform.eulerAngles.y, 0);
 		Session.NoErrors();
 	}
 
