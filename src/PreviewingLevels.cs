@@ -230,8 +230,10 @@ public class PreviewingLevels : MonoBehaviour
         showPreview = false;
         MenuManager.Avaliable = true;
         levelDescriptionPanel.SetActive(false);
+        // A skip within the first second cancels the preview's delayed start.
+        CancelInvoke();
         Invoke("EnableControls", 0.8f);
-        StopCoroutine(TypingDescription());
+        StopCoroutine("TypingDescription");
     }
 
     /// <summary>
@@ -296,7 +298,7 @@ public class PreviewingLevels : MonoBehaviour
             characterArray = Constants.LEVEL_DESCRIPTION[UserPrefs.currentLevel].ToCharArray();
         }
         
-        StartCoroutine(TypingDescription());
+        StartCoroutine("TypingDescription");
     }
 
     IEnumerator TypingDescription()

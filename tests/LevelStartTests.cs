@@ -49,6 +49,12 @@ public class LevelStartTests
 		Assert.Equal(0f, Session.Get<Image>("PlayerBlood").color.a);
 		Session.Do("move Player(Clone) 0 0 11", "wait 0.1");
 		Assert.True(Session.Find("AttackPopup").activeSelf);
+
+		// A skip in the level's first second keeps the preview from starting after it.
+		Session.Start();
+		Play(skipPreview: false);
+		Session.Do("click PreviewCanvas SkipButton", "wait 2");
+		Assert.True(Session.Get<SmoothFollow>("Main Camera").enabled);
 		Session.NoErrors();
 	}
 

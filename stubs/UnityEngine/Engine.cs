@@ -182,7 +182,7 @@ namespace UnityEngine
 			return methods[(type, name, args)] = m;
 		}
 
-		static object Send(MonoBehaviour b, string name, object arg = null)
+		internal static object Send(MonoBehaviour b, string name, object arg = null)
 		{
 			var m = Method(b.GetType(), name, arg == null ? 0 : 1);
 			return m == null ? null : Call(b, m, arg == null ? null : new[] { arg });
@@ -431,9 +431,9 @@ namespace UnityEngine
 		// ---- coroutines
 		internal enum Wait { Frame, Seconds, EndOfFrame, Fixed, Inner }
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
 		{
-			var c = new Coroutine { owner = owner, routine = routine };
+			var c = new Coroutine { owner = owner, routine = routine, name = name };
 			routines.Add(c);
 			Step(c);
 			return c;
@@ -595,6 +595,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string name;
 		internal EngineHost.Wait kind;
 		internal int frame;
 		internal double at;

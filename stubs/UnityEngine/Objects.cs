@@ -139,6 +139,8 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) => EngineHost.CancelInvoke(this, methodName);
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
 		public void StopCoroutine(IEnumerator routine) => EngineHost.StopCoroutines(c => c.routine == routine);
+		public Coroutine StartCoroutine(string methodName) => EngineHost.StartCoroutine(this, (IEnumerator)EngineHost.Send(this, methodName), methodName);
+		public void StopCoroutine(string methodName) => EngineHost.StopCoroutines(c => ReferenceEquals(c.owner, this) && c.name == methodName);
 	}
 
 	public enum Space { World, Self }
