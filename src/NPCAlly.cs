@@ -30,8 +30,8 @@ public class NPCAlly : NPC {
 	
 	public override void navigate()
 	{
-		// The Animator is used here only if useAnimator(true) was called; goAway and followPlayer
-		// always use it.
+		// The Animator is used here, in goAway and in followPlayer only if useAnimator(true) was
+		// called.
 		if(isAnimatorPresent && !NPCAnim.currentAnimationEquals("IsLocomotion"))
 			NPCAnim.locomotionAnimation();
 		
@@ -44,7 +44,7 @@ public class NPCAlly : NPC {
 	
 	public void goAway()
 	{
-		if(!NPCAnim.currentAnimationEquals("IsLocomotion"))
+		if(isAnimatorPresent && !NPCAnim.currentAnimationEquals("IsLocomotion"))
 			NPCAnim.locomotionAnimation();
 		
 		// Starts from the transform position instead of the rigidbody position used in navigate.
@@ -54,7 +54,7 @@ public class NPCAlly : NPC {
 	
 	public void followPlayer()
 	{
-		if(!NPCAnim.currentAnimationEquals("IsLocomotion"))
+		if(isAnimatorPresent && !NPCAnim.currentAnimationEquals("IsLocomotion"))
 			NPCAnim.locomotionAnimation();
 		
 		UtilityFunctions.lookAtTarget(NPCTransform, playerTransform, turnSpeed);

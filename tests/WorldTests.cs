@@ -155,6 +155,14 @@ public class WorldTests
 		Session.Do("click NPCAlly goAway");
 		Assert.Equal(0.06f, Vector3.Distance(before, ally.position), 4);
 
+		// An ally without an Animator moves as well.
+		var plain = new GameObject("PlainAlly");
+		plain.AddComponent<Rigidbody>().isKinematic = true;
+		plain.AddComponent<NPCAlly>();
+		Session.Do("click PlainAlly initializeComponents", "click PlainAlly getPlayer", "click PlainAlly setParameters 1 2 3 10",
+			"click PlainAlly followPlayer", "click PlainAlly goAway");
+		Assert.NotEqual(Vector3.zero, plain.transform.position);
+
 		Session.Do("click NPCQuest initializeComponents", "click NPCQuest setParameters 2 1", "click NPCQuest navigate");
 		var quest = Session.Find("NPCQuest").transform;
 		var anim = Session.Get<Animator>("NPCQuest");
