@@ -75,6 +75,7 @@ public class SmoothFollow : MonoBehaviour
 			// Only gameplay picks up the distance from Variables; tutorial keeps the old
 			// myDistance.
 			myDistance = Variables.cameraDistance;
+			distance = myDistance;
         }
         else if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.TUTORIAL)
         {
@@ -91,9 +92,9 @@ public class SmoothFollow : MonoBehaviour
 				height = localHeight;
 			}
         }
-        // In every state not listed here, height, localHeight and distance are reset from myHeight
-        // and myDistance each frame, after the branches above run.
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.CAMERAROTATION || SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.LEVELCOMPLETE || SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.RATEUS || SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.CRASHED || SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.TIMEOVER)
+        // In every state neither above nor listed here, height, localHeight and distance are reset
+        // from myHeight and myDistance each frame.
+        else if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.CAMERAROTATION || SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.LEVELCOMPLETE || SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.RATEUS || SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.CRASHED || SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.TIMEOVER)
         {
         }
         else

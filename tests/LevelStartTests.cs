@@ -252,6 +252,13 @@ public class LevelStartTests
 		UserPrefs.currentCameraControl = -5;
 		Session.Do("click Hud OnCameraBtnClick");
 		Assert.Equal(1, UserPrefs.currentCameraControl);
+
+		// In play the camera's height eases to the requested one, and it keeps its distance.
+		CameraRotation.y = 0.3f;
+		Session.Do("wait 1");
+		CameraRotation.y = 0;
+		Assert.Equal(0.3f, SmoothFollow.height, 2);
+		Assert.Equal(10.1f, Vector3.Distance(camera.position, body.position), 2);
 	}
 
 	[Fact]
