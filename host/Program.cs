@@ -15,7 +15,7 @@ public static class Program
 	public static void Main()
 	{
 		// The device folder that ScreenShot writes into.
-		System.IO.Directory.CreateDirectory(Application.dataPath + "Desktop");
+		System.IO.Directory.CreateDirectory(Application.dataPath + "/Desktop");
 		Scenes.Register();
 		Load("0");
 		string line;

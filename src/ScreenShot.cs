@@ -33,7 +33,7 @@ public class ScreenShot : MonoBehaviour
 		byte[] bytes = texture.EncodeToPNG ();
 		// count starts at 0 each run, so files from an earlier run with the same number get
 		// overwritten.
-		System.IO.File.WriteAllBytes (Application.dataPath + "Desktop/testscreen-" + count + ".png", bytes);
+		System.IO.File.WriteAllBytes (Application.dataPath + "/Desktop/testscreen-" + count + ".png", bytes);
 		count++;
 		// The texture is destroyed after encoding so each capture frees its memory.
 		Object.DestroyObject(texture);

@@ -24,7 +24,7 @@ static class Session
 		UserPrefs.isIgnoreAds = false;
 		Variables.currentModeType = Variables.ModeType.CAREERMODE;
 		Variables.freeModeEnabled = Variables.isPaused = Variables.isBtnRestoreSource = false;
-		Directory.CreateDirectory(Application.dataPath + "Desktop");
+		Directory.CreateDirectory(Application.dataPath + "/Desktop");
 		Scenes.Register();
 		Program.Load(scene);
 	}

@@ -104,7 +104,7 @@ public class WorldTests
 	public void KeyKWritesAScreenSizedPng()
 	{
 		Scene("FuriousLionAttack", "wait 0.1");
-		string file = Application.dataPath + "Desktop/testscreen-0.png";
+		string file = Application.dataPath + "/Desktop/testscreen-0.png";
 		File.Delete(file);
 		Session.Do("key k", "wait 0.1");
 		byte[] png = File.ReadAllBytes(file);
