@@ -314,7 +314,7 @@ public class SmoothFollow : MonoBehaviour
         if (UserPrefs.currentPlayer == 1)
         {
             // Player 1 sits farther back and lower; Update later overwrites these statics outside
-            // the listed states.
+            // the listed states (tutorial keeps distance and eases height).
             distance = 18f;
             height = -3;
         }
