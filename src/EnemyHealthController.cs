@@ -91,25 +91,25 @@ public class EnemyHealthController : MonoBehaviour
 			humanCollider = GetComponent<BoxCollider> ();
 		}
 		// if animator is present,get the animator component
-		if ((bool)GetComponent<Animator> ()) 
+		if (GetComponent<Animator> ()) 
 		{
 			// get animator component
 			anim = GetComponent<Animator> ();
 		}
 		// if airrig is present,get AIRig component
-		if ((bool)GetComponentInChildren<RAIN.Core.AIRig> ()) 
+		if (GetComponentInChildren<RAIN.Core.AIRig> ()) 
 		{
 			// get AIRig component
 			rig = GetComponentInChildren<RAIN.Core.AIRig> ();
 		}
 		// if PlayerDetectorSoldier componenet is present,get componenet of PlayerDetectorSoldier
-		if ((bool)GetComponent<PlayerDetectorSoldier> ()) 
+		if (GetComponent<PlayerDetectorSoldier> ()) 
 		{
 			// get PlayerDetectorSoldier componenet
 			detect = GetComponent<PlayerDetectorSoldier> ();
 		}
 		// if collider is present,get collider
-		if ((bool)GetComponent<Collider> ()) 
+		if (GetComponent<Collider> ()) 
 		{
 			// get collider
 			col = GetComponent<Collider> ();
@@ -177,19 +177,19 @@ public class EnemyHealthController : MonoBehaviour
 
 
 			// if animator not  null,set Death variable of animator controller to true
-			if ((bool)anim) 
+			if (anim) 
 			{
 				// set Death variable of animator controller to true
 				anim.SetBool ("Death", true);
 			}
 			// if rig not null,setIsActive of rig AIRig to false
-			if ((bool)rig) 
+			if (rig) 
 			{
 				// setIsActive of rig AIRig to false
 				rig.AI.IsActive = false;
 			}
 			// setIsActive of rig PlayerDetect or Soldier to false
-			if ((bool)detect) 
+			if (detect) 
 			{
 				// setIsActive of rig PlayerDetect or Soldier to false
 				detect.enabled = false;
@@ -198,7 +198,7 @@ public class EnemyHealthController : MonoBehaviour
 			// call for function to destroy object
 			Invoke ("DestroyObject",4f);
 			// if collider not null,call for disableCollider function
-			if ((bool)col) 
+			if (col) 
 			{
 				// Invoke after some time to disable collider
 				Invoke ("DisableCollider",0.2f);
@@ -304,7 +304,7 @@ public class EnemyHealthController : MonoBehaviour
 	void DisableScripts()
 	{
 		// check tag of game object
-		if (transform.CompareTag ("Soldier") && (bool)GetComponent<Soldier> ()) 
+		if (transform.CompareTag ("Soldier") && GetComponent<Soldier> ()) 
 		{
 			// disable soldier script
 			GetComponent<Soldier> ().enabled = false;
@@ -495,7 +495,7 @@ public class EnemyHealthController : MonoBehaviour
 			rig.AI.Senses.GetSensor("SmallEye").IsActive = false;
 		}
 		// check tag is soldier and componenet of sphere collider is present in attached as a child gameobject of soldier
-		else if (this.gameObject.CompareTag ("Soldier") && (bool)detect.GetComponent<SphereCollider> ()) 
+		else if (this.gameObject.CompareTag ("Soldier") && detect.GetComponent<SphereCollider> ()) 
 		{
 			// set radius of spherecollider equal to zero
 			detect.GetComponent<SphereCollider> ().radius = 0;

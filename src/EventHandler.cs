@@ -341,7 +341,7 @@ public class EventHandler : MonoBehaviour
 	public void setEnemyHealth(int currentHealth,int totalHealth)
 	{
 		// A totalHealth of 0 makes a float divide by zero rather than an exception.
-		enemyHealthBar.fillAmount=(float)currentHealth/(float)totalHealth;
+		enemyHealthBar.fillAmount=(float)currentHealth/totalHealth;
 	}
 	
 	public void reduceHealth(float healthDecrement)

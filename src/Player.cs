@@ -59,7 +59,7 @@ public class Player : MonoBehaviour {
 	
 	public void IntializeParamters(float speed)
 	{
-		moveSpeedForward = (float)speed;
+		moveSpeedForward = speed;
 		// Reverse speed is 40% of forward and negative, e.g. 10 gives -4.
 		moveSpeedBackward = -speed * 0.4f;
 		turnSpeed = 65.0f;

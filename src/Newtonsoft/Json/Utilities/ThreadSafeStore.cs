@@ -49,7 +49,7 @@ namespace Newtonsoft.Json.Utilities
             return obj1;
           // The new dictionary is filled before it is published, so readers never see a partly
           // updated one.
-          Dictionary<TKey, TValue> dictionary = new Dictionary<TKey, TValue>((IDictionary<TKey, TValue>) this._store);
+          Dictionary<TKey, TValue> dictionary = new Dictionary<TKey, TValue>(this._store);
           dictionary[key] = obj;
           this._store = dictionary;
         }
