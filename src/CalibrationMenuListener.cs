@@ -24,9 +24,7 @@ public class CalibrationMenuListener : MonoBehaviour {
 	{
 		if(!clicked){
 			clicked = true;
-			GameObject GameObject = GameObject.FindGameObjectWithTag("Player");
-			PlayerController playercon = GameObject.GetComponent<PlayerController>();
-			playercon.accelerometerRefrenceVal = Input.acceleration.x;
+			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().accelerometerRefrenceVal = Input.acceleration.x;
 			StartCoroutine(CountDown(1.0f));
 		}
 

@@ -234,14 +234,12 @@ public class LevelExitListener : MonoBehaviour {
 		if(UserPrefs.isSound)
 		{
 			UserPrefs.isSound=false;
-			Sprite soundOff =references.GetSprite("sound-off");
-			btnSound.GetComponent<Image>().sprite= soundOff;
+			btnSound.GetComponent<Image>().sprite= references.GetSprite("sound-off");
 		}
 		else
 		{
 			UserPrefs.isSound=true;
-			Sprite soundOn =references.GetSprite("sound-on");
-			btnSound.GetComponent<Image>().sprite= soundOn;
+			btnSound.GetComponent<Image>().sprite= references.GetSprite("sound-on");
 		}
 		UserPrefs.Save();
 	}

@@ -57,7 +57,7 @@ public class NPCQuest : NPC {
 		
 		// Turns 0.5 degrees around y over 1s each time walking starts, so the path changes a
 		// little.
-		if(isMove.Equals(true))
+		if(isMove)
 			iTween.RotateBy(NPCObject, rotationAngle, 1.0f);
 	}
 }

@@ -31,8 +31,7 @@ public class QuestCompleteListener:MonoBehaviour
 				button.blocksRaycasts = false;
 			}
 			if(!UserPrefs.gemAwardedOnTwitterShare){
-				GameObject buttonShare = GameObject.Find("img_Share");
-				buttonShare.GetComponent<CanvasGroup>().alpha = 1f;
+				Share.GetComponent<CanvasGroup>().alpha = 1f;
 			}
 		}
 		if(gameObject.name.Equals("btn_Everyplay")){
