@@ -75,7 +75,7 @@ public class EventHandler : MonoBehaviour
 	
 	private Text[] LoadingText;
 	
-	private FadeInOut obj;
+	private FadeInOut fadeInOut;
 	
 	[HideInInspector]
 	public Image[] Images;
@@ -99,7 +99,7 @@ public class EventHandler : MonoBehaviour
 		
 		LoadingImages=LoadingImage.GetComponentsInChildren<Image>();
 		LoadingText = LoadingImage.GetComponentsInChildren<Text>();
-		obj = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
+		fadeInOut = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
 		
 		// Starts with the enemy panel transparent and Variables.isEnemyHealthBarShowing false
 		// until showEnemyHealthBar is called.
@@ -119,7 +119,7 @@ public class EventHandler : MonoBehaviour
 		Text = GetComponentsInChildren<Text>();
 		
 		// Zero-length cross-fade sets every HUD image and text to its starting state at once.
-		obj.CrossFade(Text,Images, 0.0f, 0.0f);
+		fadeInOut.CrossFade(Text,Images, 0.0f, 0.0f);
 		
 		refrencesObj= GameObject.FindWithTag("Manager").GetComponent<Refrences>();
 		gameOverManager= GameObject.FindWithTag ("Manager").GetComponent<GameOverManager>();
@@ -191,7 +191,7 @@ public class EventHandler : MonoBehaviour
 	
 	void DisbaleAfterSec()
 	{
-		obj.CrossFade(LoadingText,LoadingImages,0.0f,0.5f);
+		fadeInOut.CrossFade(LoadingText,LoadingImages,0.0f,0.5f);
 		
 		Destroy(LoadingImage,0.6f);
 	}
@@ -233,7 +233,7 @@ public class EventHandler : MonoBehaviour
 	}
 	public void OnPauseClick ()
 	{
-		obj.CrossFade (Text, Images, 0.0f, 0.5f);
+		fadeInOut.CrossFade (Text, Images, 0.0f, 0.5f);
 		
 		// Pauses physics and scaled-time fades; Start puts the scale back to 1.
 		Time.timeScale = 0;

@@ -6,7 +6,7 @@ public class FinsihLine : MonoBehaviour
     private GameOverManager GameOverObj;
     private Refrences RefObj;
 	private Vector3 FinsihLinePosition;
-    private FadeInOut obj;
+    private FadeInOut fadeInOut;
     private EventHandler handle;
     private LevelsPreview previewObj;
 
@@ -17,7 +17,7 @@ public class FinsihLine : MonoBehaviour
         GameOverObj     = GameObject.FindWithTag("Manager").GetComponent<GameOverManager>();
         RefObj          = GameObject.FindWithTag("Manager").GetComponent<Refrences>();
         previewObj      = GameObject.FindWithTag("Manager").GetComponent<LevelsPreview>();
-        obj             = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
+        fadeInOut       = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
         handle          = GameObject.FindWithTag("Hud").GetComponent<EventHandler>();
     }
 
@@ -63,7 +63,7 @@ public class FinsihLine : MonoBehaviour
         }
 
         // The HUD cross-fades to alpha 0 over 0.5 s whether the player won or lost.
-        obj.CrossFade(handle.Text, handle.Images, 0, 0.5f);
+        fadeInOut.CrossFade(handle.Text, handle.Images, 0, 0.5f);
     }
 
     void WinningEffect()

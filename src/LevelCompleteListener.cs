@@ -12,7 +12,7 @@ public class LevelCompleteListener : MonoBehaviour {
 	public Button btn_retry;
 	private Image[] Images;
 	private Text[] Text;
-	private FadeInOut obj;
+	private FadeInOut fadeInOut;
 	
 	public Text TimeText, MaxSpeed, LevelReward, TotalCash;
 	private Refrences refObj;
@@ -25,15 +25,15 @@ public class LevelCompleteListener : MonoBehaviour {
 	void Awake()
 	{
 		refObj = GameObject.FindWithTag("Manager").GetComponent<Refrences>();
-		obj= GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
+		fadeInOut= GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
 		stars = GameObject.FindWithTag("Manager").GetComponent<StarsPerLevel>();
 		stars.ShowStars();
 		Images =  this.GetComponentsInChildren<Image>();
 		Text= this.GetComponentsInChildren<Text>();
 		
 		// The zero call starts the panel fully transparent, so the second call fades it up to 1.
-		obj.CrossFade (Text,Images, 0f,0f);
-		obj.CrossFade (Text,Images, 1,1);
+		fadeInOut.CrossFade (Text,Images, 0f,0f);
+		fadeInOut.CrossFade (Text,Images, 1,1);
 		
 	}
 	void Start () {

@@ -13,7 +13,7 @@ public class LevelExitListener : MonoBehaviour {
 	private Scrollbar TiltSensitivityBar;
 	private Image[] Images;
 	private Text[] Text;
-	private FadeInOut obj;
+	private FadeInOut fadeInOut;
 	private EventHandler handle;
 	public Text ObjectiveText;
 	private GameObject btnMusic;
@@ -29,10 +29,10 @@ public class LevelExitListener : MonoBehaviour {
 		handle = GameObject.FindWithTag("Hud").GetComponent<EventHandler>();
 		Images =  this.GetComponentsInChildren<Image>();
 		Text= this.GetComponentsInChildren<Text>();
-		obj = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
+		fadeInOut = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
 		// Same pattern as the level-complete panel: start transparent, then fade in over 0.5.
-		obj.CrossFade (Text,Images, 0f,0f);
-		obj.CrossFade (Text,Images, 1f,0.5f);
+		fadeInOut.CrossFade (Text,Images, 0f,0f);
+		fadeInOut.CrossFade (Text,Images, 1f,0.5f);
 		TiltSensitivityBar = this.gameObject.GetComponentInChildren<Scrollbar>();
 		btnMusic = GameObject.FindWithTag("btnMusic");
 		btnSound = GameObject.FindWithTag("btnSound");
@@ -187,7 +187,7 @@ public class LevelExitListener : MonoBehaviour {
 			SingeltonBase<SoundManager>.Instance.MuteMusic();
 		}
 		// The panel fades out again before the menu scene loads.
-		obj.CrossFade (Text,Images, 1f,0.5f);
+		fadeInOut.CrossFade (Text,Images, 1f,0.5f);
 		Time.timeScale=1f;
 		Variables.isPaused=false;
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();

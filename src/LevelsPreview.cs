@@ -27,7 +27,7 @@ public class LevelsPreview : MonoBehaviour
 	public Transform StablePositionsPerLevelParent;
 	Transform[] StablePositionPerLevel;
 	int CurrentLevel = 0;
-	FadeInOut Obj;
+	FadeInOut fadeInOut;
 
 	EventHandler handle;
 	MovementEffect StatsWindows;
@@ -37,7 +37,7 @@ public class LevelsPreview : MonoBehaviour
 	{
 		handle = GameObject.FindWithTag ("Hud").GetComponent<EventHandler> ();
 		StatsWindows = handle.gameObject.transform.FindChild ("TopLeft").FindChild ("Stats").GetComponentInParent<MovementEffect> ();  
-		Obj = gameObject.GetComponent<FadeInOut> ();
+		fadeInOut = gameObject.GetComponent<FadeInOut> ();
 		CountDownText.text = string.Empty;
 		timer = 3;
 		index = 0;
@@ -154,7 +154,7 @@ public class LevelsPreview : MonoBehaviour
 		
 		yield return new WaitForSeconds (1f);
 
-		Obj.CrossFade (handle.Text, handle.Images, 1, 1);
+		fadeInOut.CrossFade (handle.Text, handle.Images, 1, 1);
 		CountDownText.GetComponent<Animator> ().SetTrigger ("PlayOnce");
 		CountDownText.text = "Go";
 		StartRace ();

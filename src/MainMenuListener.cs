@@ -11,7 +11,7 @@ public class MainMenuListener : MonoBehaviour
     public Image[] Images;
     [HideInInspector]
     public Text[] Text;
-    private FadeInOut obj;
+    private FadeInOut fadeInOut;
     public Image[] BrightStarsForAllLevels;
     //Lock System
     public Image freemode_lock_image;
@@ -47,9 +47,9 @@ public class MainMenuListener : MonoBehaviour
         GAManager.Instance.LogDesignEvent("MainMenu:Start");
         this.Images = this.GetComponentsInChildren<Image>();
         this.Text = this.GetComponentsInChildren<Text>();
-        this.obj = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
-        this.obj.CrossFade(this.Text, this.Images, 0.0f, 0.0f);
-        this.obj.CrossFade(this.Text, this.Images, 1f, 0.0f);
+        this.fadeInOut = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
+        this.fadeInOut.CrossFade(this.Text, this.Images, 0.0f, 0.0f);
+        this.fadeInOut.CrossFade(this.Text, this.Images, 1f, 0.0f);
 
         // An entry above 6 means at least 7 missions are completed. A value of 7 hides the lock,
         // and 6 keeps it shown.

@@ -7,12 +7,12 @@ using UnityEngine.UI;
 /// </summary>
 public class ModeSelectionListner : MonoBehaviour
 {
-    MenuManager obj;
+    MenuManager menuManager;
     public Text cashText;
     public Image lockImage;
     void Start()
     {
-        obj = FindObjectOfType<MenuManager>();
+        menuManager = FindObjectOfType<MenuManager>();
         // Concatenating with string.Empty turns the coin count into text.
         cashText.text = string.Empty + UserPrefs.totalCoins;
         // This is the same condition as onFreeModeBtnClick, so the lock icon matches what a click

@@ -59,7 +59,7 @@ public class Refrences : MonoBehaviour
 
 
     PreviewingLevels previewingLevels;
-    FadeInOut obj;
+    FadeInOut fadeInOut;
     SmoothFollow smoothFollow;
     StarsPerLevel starsPerLevel;
 
@@ -89,7 +89,7 @@ public class Refrences : MonoBehaviour
         // second.
         this.PlayerBlood.CrossFadeAlpha(0.0f, 0.0f, true);
         smoothFollow = GameObject.FindWithTag("MainCamera").GetComponent<SmoothFollow>();
-        obj = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
+        fadeInOut = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
         this.levelsDevelopObj = GameObject.FindWithTag("Manager").GetComponent<LevelsDevelopment>();
         previewingLevels = GameObject.FindWithTag("Manager").GetComponent<PreviewingLevels>();
         // An EventHandler assigned in the editor is kept. The tag lookup runs only when none is
@@ -152,7 +152,7 @@ public class Refrences : MonoBehaviour
         if (Variables.currentModeType == Variables.ModeType.LEVELMODE)
             Camera.main.GetComponent<Radar>().enabled = value;
 
-        obj.CrossFade(this.handler.Text, this.handler.Images, alpha, 1f);
+        fadeInOut.CrossFade(this.handler.Text, this.handler.Images, alpha, 1f);
         previewingLevels.joystickBackground.enabled = value;
         previewingLevels.joystickCursor.enabled = value;
         previewingLevels.Joystick.GetComponent<EasyMobileJoystick>().enabled = value;

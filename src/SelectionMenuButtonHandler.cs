@@ -11,7 +11,7 @@ public class SelectionMenuButtonHandler : MonoBehaviour
 
 	Image[] Images;
 	Text[] Text;
-	FadeInOut obj;
+	FadeInOut fadeInOut;
 	void Awake()
 	{
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("PlayerSelectionMenu:Start");
@@ -19,20 +19,20 @@ public class SelectionMenuButtonHandler : MonoBehaviour
 		Text = GetComponentsInChildren<Text>();
 
 
-		obj = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
+		fadeInOut = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
 		// A zero duration makes the menu invisible at once. The next call fades it in over half a
 		// second.
-		obj.CrossFade(this.Text, this.Images, 0, 0);
-		obj.CrossFade(this.Text, this.Images, 1.0f, 0.5f);
+		fadeInOut.CrossFade(this.Text, this.Images, 0, 0);
+		fadeInOut.CrossFade(this.Text, this.Images, 1.0f, 0.5f);
 	}
 
 	public void onBtnClick(GameObject sender)
 	{
 		if (sender.name.Equals("btn_Back"))
 		{
-			GameObject g = GameObject.FindWithTag("BuyPopup");
-			if (g != null)
-				Destroy(g);
+			GameObject buyPopup = GameObject.FindWithTag("BuyPopup");
+			if (buyPopup != null)
+				Destroy(buyPopup);
 			UserPrefs.Save();
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.NONE);
@@ -45,14 +45,14 @@ public class SelectionMenuButtonHandler : MonoBehaviour
 			{
 				SingeltonBase<MenuManager>.Instance.SwitchPreviousMenu(2);
 			}
-			obj.CrossFade(this.Text, this.Images, 0, 0.5f);
+			fadeInOut.CrossFade(this.Text, this.Images, 0, 0.5f);
 		}
 
 		else if (sender.name.Equals("btn_Play"))
 		{
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.NONE);
-			obj.CrossFade(this.Text, this.Images, 0, 0.5f);
+			fadeInOut.CrossFade(this.Text, this.Images, 0, 0.5f);
 
 			// A locked character falls back to playerID 0 before play starts.
 			if (UserPrefs.playerUnlockArray[UserPrefs.playerID] == false)

@@ -14,9 +14,9 @@ public class SilhoutteController : MonoBehaviour {
 	
 	}
 
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider other)
 	{
-		if (obj.gameObject.tag.Equals("Player"))
+		if (other.gameObject.tag.Equals("Player"))
 		{
 			GameObject Note = (GameObject)Instantiate(Resources.Load("uGUIMenus/DecorateHomePopup"));
 			// The name must contain "Silhoutte". For example, "foxSilhoutte" shows "Fox".

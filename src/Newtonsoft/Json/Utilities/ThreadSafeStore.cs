@@ -24,36 +24,36 @@ namespace Newtonsoft.Json.Utilities
     {
       if (this._store == null)
         return this.AddValue(key);
-      TValue obj;
-      if (!this._store.TryGetValue(key, out obj))
+      TValue value;
+      if (!this._store.TryGetValue(key, out value))
         return this.AddValue(key);
-      return obj;
+      return value;
     }
 
     private TValue AddValue(TKey key)
     {
       // The creator runs outside the lock, so two threads may both build a value for the same key.
       // Only the first stored value is kept and returned.
-      TValue obj = this._creator(key);
+      TValue value = this._creator(key);
       lock (this._lock)
       {
         if (this._store == null)
         {
           this._store = new Dictionary<TKey, TValue>();
-          this._store[key] = obj;
+          this._store[key] = value;
         }
         else
         {
-          TValue obj1;
-          if (this._store.TryGetValue(key, out obj1))
-            return obj1;
+          TValue storedValue;
+          if (this._store.TryGetValue(key, out storedValue))
+            return storedValue;
           // The new dictionary is filled before it is published, so readers never see a partly
           // updated one.
           Dictionary<TKey, TValue> dictionary = new Dictionary<TKey, TValue>(this._store);
-          dictionary[key] = obj;
+          dictionary[key] = value;
           this._store = dictionary;
         }
-        return obj;
+        return value;
       }
     }
   }
