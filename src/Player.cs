@@ -75,9 +75,9 @@ public class Player : MonoBehaviour {
 		
 		
 		moveDirection = transform.TransformDirection(moveDirection);
-		// The fixed 10 multiplier means the speeds from IntializeParamters are not used for
+		// The fixed moveSpeed (10) means the speeds from IntializeParamters are not used for
 		// movement.
-		moveDirection *= 10.0f;
+		moveDirection *= moveSpeed;
 		
 		// Adds downward velocity each frame so the CharacterController stays grounded; the amount
 		// is not accumulated.
