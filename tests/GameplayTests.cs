@@ -55,7 +55,7 @@ public class GameplayTests
 		return Session.Get<LevelCompleteListener>("LevelComplete");
 	}
 
-	// ---- the jobs
+	// ---- the features, played through the host
 
 	[Fact]
 	public void AttackButtonKillsATargetInReachInFourHitsAndCompletesTheLevelAtZero()

@@ -13,7 +13,7 @@ public class WorldTests
 		Session.Do(new[] { "scene " + name }.Concat(then).ToArray());
 	}
 
-	// ---- the jobs
+	// ---- the features, played through the host
 
 	[Fact]
 	public void RaceFliesThroughSkipsCountsDownOpensTheStableAndTheJoystickRunsToAFirstFinish()
